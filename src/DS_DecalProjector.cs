@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds no members; behaviour comes entirely from the library base class.
+/// </summary>
+public class DS_DecalProjector : Edelweiss.DecalSystem.DecalProjectorComponent
+{
+
+}

@@ -1,0 +1,15 @@
+using Edelweiss.DecalSystem;
+using UnityEngine;
+
+
+public class DS_Decals : Edelweiss.DecalSystem.Decals
+{
+    /// <summary>
+    /// Overridden so decal meshes are rendered by the project's DS_DecalsMeshRenderer subclass.
+    /// </summary>
+    protected override DecalsMeshRenderer AddDecalsMeshRendererComponentToGameObject(GameObject a_GameObject)
+    {
+        DecalsMeshRenderer _DecalsMeshRenderer = a_GameObject.AddComponent<DS_DecalsMeshRenderer>();
+        return _DecalsMeshRenderer;
+    }
+}

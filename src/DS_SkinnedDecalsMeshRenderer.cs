@@ -1,0 +1,11 @@
+using Edelweiss.DecalSystem;
+using UnityEngine;
+
+
+/// <summary>
+/// Adds no members; behaviour comes entirely from the library base class.
+/// </summary>
+public class DS_SkinnedDecalsMeshRenderer : Edelweiss.DecalSystem.SkinnedDecalsMeshRenderer
+{
+
+}
