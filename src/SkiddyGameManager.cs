@@ -74,6 +74,8 @@ public class SkiddyGameManager : MonoBehaviour {
 		Time.timeScale = 1;
 		// LevelId indexes levels directly, so it must stay below levels.Length.
 		levels [LevelId].SetActive (true);
+		playerCar = cars [carId];
+		playerCar.SetActive (true);
 		// Coins default to 500 when nothing has been saved yet.
 		totalCoins = PlayerPrefs.GetInt ("coins",500);
 		LevelText.text = "LEVEL " + (LevelId + 1);
