@@ -58,6 +58,7 @@ public class GamePlayManager : MonoBehaviour {
 		t = fuelSlider.value = levels[LevelId].GetComponent<LevelStats> ().leveltime;
 		fueltext.text = (100) + "%";
 		updateCoins ();
+		timeStart = true;
 
 	}
 
