@@ -1,0 +1,60 @@
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using UnityStandardAssets.CrossPlatformInput;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts from a reset engine and game statics, fresh prefs and the example's
+/// scenes registered; it drives them with the example's own commands.</summary>
+public abstract class GameTest
+{
+    protected readonly StringWriter Log = new StringWriter();
+
+    protected GameTest()
+    {
+        Engine.Reset();
+        Program.Register();
+        PlayerPrefs.path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".txt");
+        Console.SetOut(Log);
+        music.instance = null;
+        PlayerManager.LevelId = PlayerManager.chrId = PlayerManager.SelectedMode = PlayerManager.kills = 0;
+        SkiddyGameManager.LevelId = GamePlayManager.LevelId = ShootManager.selectedgun = 0;
+        ShootManager.ShootNow = ShootManager.ShootRpg = false;
+        CrossPlatformInputManager.SetButtonUp("LB");
+    }
+
+    protected static void Do(params string[] commands) { foreach (var c in commands) Program.Do(c); }
+    protected static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
+
+    /// <summary>Loads a scene that the test builds itself.</summary>
+    protected static void Build(Action builder)
+    {
+        Engine.Register(9, builder);
+        Engine.Load(9);
+    }
+
+    /// <summary>Gives each unset GameObject field a new inactive object, and each component
+    /// field a new object holding that component.</summary>
+    protected static T Fill<T>(T c) where T : Component
+    {
+        var add = typeof(GameObject).GetMethod("AddComponent");
+        foreach (var f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance))
+            if (f.GetValue(c) != null) continue;
+            else if (f.FieldType == typeof(GameObject)) { var g = new GameObject(f.Name); g.SetActive(false); f.SetValue(c, g); }
+            else if (typeof(Component).IsAssignableFrom(f.FieldType)) f.SetValue(c, add.MakeGenericMethod(f.FieldType).Invoke(new GameObject(f.Name), null));
+        return c;
+    }
+
+    /// <summary>Scene 4 with the given level started and its intro over.</summary>
+    protected static PlayerManager Play(int level = 0, int mode = 0)
+    {
+        PlayerManager.LevelId = level;
+        PlayerManager.SelectedMode = mode;
+        Engine.Load(4);
+        Do("wait 0.1", "click PlayerManager.StartGame", "wait 3");
+        return Find<PlayerManager>();
+    }
+}
