@@ -17,7 +17,11 @@ public static class Program
     {
         Register();
         Engine.Load(0);
-        for (string line; (line = Console.ReadLine()) != null;) Do(line);
+        for (string line; (line = Console.ReadLine()) != null;)
+        {
+            try { Do(line); }
+            catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException) { Console.WriteLine("cannot read: " + line); }
+        }
         PlayerPrefs.Save();
     }
 
@@ -46,8 +50,9 @@ public static class Program
             case "button" when arg == "down": CrossPlatformInputManager.SetButtonDown(w[1]); break;
             case "button": CrossPlatformInputManager.SetButtonUp(w[1]); break;
             case "axis":
-                Input.SetAxis(w[1], float.Parse(arg, CultureInfo.InvariantCulture));
-                CrossPlatformInputManager.SetAxis(w[1], float.Parse(arg, CultureInfo.InvariantCulture));
+                string axis = string.Join(" ", w[1..^1]);
+                Input.SetAxis(axis, float.Parse(w[^1], CultureInfo.InvariantCulture));
+                CrossPlatformInputManager.SetAxis(axis, float.Parse(w[^1], CultureInfo.InvariantCulture));
                 break;
             case "show": Show(); break;
             default: Console.WriteLine("unknown command: " + line); break;
