@@ -14,7 +14,7 @@ namespace UnityEngine
         /// <summary>Stand-in only: the collider is a sphere of this radius at its object.</summary>
         public float radius = 0.5f;
         internal Vector3 last;
-        internal int seen;
+        internal int seen = -1;
     }
 
     public class Rigidbody : Component
