@@ -134,8 +134,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random r = new System.Random();
-        public static void InitState(int seed) => r = new System.Random(seed);
+        static readonly System.Random r = new System.Random();
         public static int Range(int min, int max) => max > min ? r.Next(min, max) : min;
         public static float Range(float min, float max) => min + value * (max - min);
         public static float value => r.Next(0x1000001) / (float)0x1000000;

@@ -50,7 +50,6 @@ namespace UnityEngine
         public static int GetInt(string key, int defaultValue = 0) => All.TryGetValue(key, out int v) ? v : defaultValue;
         public static void SetInt(string key, int value) => All[key] = value;
         public static void Save() => File.WriteAllLines(file, All.Select(p => p.Key + "=" + p.Value));
-        public static void DeleteAll() => All.Clear();
     }
 
     public static class Debug
