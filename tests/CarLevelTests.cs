@@ -22,9 +22,10 @@ public class CarLevelTests : GameTest
             m.levels = Objects("Level", 2);
             foreach (var l in m.levels) l.AddComponent<LevelStats>().leveltime = leveltime;
             m.cars = Objects("Car", 1);
-            foreach (var t in new[] { typeof(RCC_CarControllerV3), typeof(AudioSource), typeof(Rigidbody), typeof(PlayerCar) })
-                typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(t).Invoke(m.cars[0], null);
-            m.cars[0].GetComponent<PlayerCar>().enabled = false;
+            m.cars[0].AddComponent<RCC_CarControllerV3>();
+            m.cars[0].AddComponent<AudioSource>();
+            m.cars[0].AddComponent<Rigidbody>();
+            m.cars[0].AddComponent<PlayerCar>().enabled = false;
             m.Stars = Objects("Star", 3);
             m.FinishParticles = new[] { GameObject.Prefab("Confetti") };
             m.GameOverParty = GameObject.Prefab("Party");

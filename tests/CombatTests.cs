@@ -7,7 +7,6 @@ using Xunit;
 
 public class CombatTests : GameTest
 {
-    static Enemy[] Enemies(PlayerManager pm) => pm.levels[0].GetComponent<LevelProperties>().Enemies;
     static ShootManager Hero(PlayerManager pm) => pm.Player_Characters[0].GetComponent<ShootManager>();
     static float Health(GameObject g) => g.GetComponent<v_AIController>().currentHealth;
     static int Count(string name) => Object.FindObjectsOfType<Transform>().Count(t => t.name == name);
@@ -107,8 +106,6 @@ public class CombatTests : GameTest
         Do("wait 3", "click ShootManager.ShootMissile", "wait 0.04");
         Assert.Same(gun.DirectionReference[0], Find<HomingRocket>().rocketTarget);
     }
-
-    static void Kill(Enemy e) => e.GetComponent<v_AIController>().currentHealth = 0;
 
     [Fact]
     public void RocketPassesThePlayerAndTheTriggersLayerAndExplodesOnAnythingElse()

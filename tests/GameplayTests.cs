@@ -6,9 +6,6 @@ using Xunit;
 
 public class GameplayTests : GameTest
 {
-    static Enemy[] Enemies(PlayerManager pm, int level = 0) => pm.levels[level].GetComponent<LevelProperties>().Enemies;
-    static void Kill(Enemy e) => e.GetComponent<v_AIController>().currentHealth = 0;
-
     [Fact]
     public void LevelWaitsBehindTheObjectiveBoxThenRunsTheIntroAndTheCountdown()
     {

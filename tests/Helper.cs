@@ -48,6 +48,9 @@ public abstract class GameTest
         return c;
     }
 
+    protected static Enemy[] Enemies(PlayerManager pm, int level = 0) => pm.levels[level].GetComponent<LevelProperties>().Enemies;
+    protected static void Kill(Enemy e) => e.GetComponent<Invector.v_AIController>().currentHealth = 0;
+
     /// <summary>Scene 4 with the given level started and its intro over.</summary>
     protected static PlayerManager Play(int level = 0, int mode = 0)
     {
