@@ -97,7 +97,7 @@ namespace UnityEngine
 
         static void Pass(string method)
         {
-            foreach (var b in Live().SelectMany(g => g.comps).OfType<MonoBehaviour>().ToList())
+            foreach (var b in Object.FindObjectsOfType<MonoBehaviour>())
             {
                 if (!b.started && Runs(b)) { b.started = true; Call(b, "Start"); }
                 if (Runs(b)) Call(b, method);
@@ -111,7 +111,7 @@ namespace UnityEngine
             var g = c.gameObject;
             if (hold || c.destroyed || !g.activeInHierarchy || g.root.prefab) return;
             if (!c.awoken) { c.awoken = true; Call(c, "Awake"); }
-            if (!c.enabledCalled && (c is Behaviour b ? Runs(b) : !c.destroyed)) { c.enabledCalled = true; Call(c, "OnEnable"); }
+            if (!c.enabledCalled && (!(c is Behaviour b) || Runs(b))) { c.enabledCalled = true; Call(c, "OnEnable"); }
         }
 
         internal static void Sleep(Component c)
@@ -203,10 +203,10 @@ namespace UnityEngine
                 return;
             }
             var g = (GameObject)obj;
+            Activated(g, false);
             foreach (var o in g.Tree().ToList())
             {
-                foreach (var k in o.comps.ToList()) { Sleep(k); k.destroyed = true; }
-                StopCoroutines(x => x.owner.gameObject == o);
+                o.comps.ForEach(k => k.destroyed = true);
                 o.destroyed = true;
                 objects.Remove(o);
             }

@@ -52,7 +52,7 @@ namespace UnityEngine
 
         internal static void Reset() { touching.Clear(); step = 0; }
 
-        static List<Collider> Colliders() => Engine.Live().SelectMany(g => g.comps).OfType<Collider>().Where(c => c.enabled).ToList();
+        static List<Collider> Colliders() => Object.FindObjectsOfType<Collider>().Where(c => c.enabled).ToList();
 
         /// <summary>The nearest collider on a layer in the mask that the ray enters.</summary>
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
@@ -77,7 +77,7 @@ namespace UnityEngine
         internal static void Simulate(float dt)
         {
             step++;
-            foreach (var rb in Engine.Live().SelectMany(g => g.comps).OfType<Rigidbody>().ToList())
+            foreach (var rb in Object.FindObjectsOfType<Rigidbody>())
             {
                 var v = rb.velocity + rb.force / rb.mass * dt;
                 rb.force = Vector3.zero;
