@@ -51,8 +51,9 @@ public static class Program
             case "button": CrossPlatformInputManager.SetButtonUp(w[1]); break;
             case "axis":
                 string axis = string.Join(" ", w[1..^1]);
-                Input.SetAxis(axis, float.Parse(w[^1], CultureInfo.InvariantCulture));
-                CrossPlatformInputManager.SetAxis(axis, float.Parse(w[^1], CultureInfo.InvariantCulture));
+                float value = float.Parse(w[^1], CultureInfo.InvariantCulture);
+                Input.SetAxis(axis, value);
+                CrossPlatformInputManager.SetAxis(axis, value);
                 break;
             case "show": Show(); break;
             default: Console.WriteLine("unknown command: " + line); break;
