@@ -100,12 +100,6 @@ public class ShootManager : MonoBehaviour {
             {
                 usingShield = false;
             }
-
-            // Refill runs only after the shield has overheated, not after a partial use.
-            if (ShieldBtn.activeSelf && ShieldOverHeated)
-            {
-                StartCoroutine(RefillShield());
-            }
         }
         FindEnemyTarget();
 
@@ -189,6 +183,8 @@ public class ShootManager : MonoBehaviour {
             if (shieldValue <= 0)
             {
                 ShieldOverHeated = true;
+                // Refill runs only after the shield has overheated, not after a partial use.
+                StartCoroutine(RefillShield());
                 Shield.SetActive(false);
                 // Forces the virtual LB button up so that holding it cannot keep the shield
                 // active.

@@ -30,7 +30,8 @@ public class CombatTests : GameTest
     [Fact]
     public void GunFiresTowardItsAimAndOnlyTheSelectedGunShows()
     {
-        var sm = Hero(Play());
+        var pm = Play();
+        var sm = Hero(pm);
         var gun = sm.guns[0].GetComponent<Gun>();
         Do("click ShootManager.ShootGun", "wait 0.08");
         var bullet = Assert.Single(Object.FindObjectsOfType<PlayerBullet>());
@@ -40,6 +41,8 @@ public class CombatTests : GameTest
         ShootManager.selectedgun = 1;
         Do("wait 0.1");
         Assert.True(!sm.guns[0].activeSelf && sm.guns[1].activeSelf);
+        Do("wait 0.3");
+        Assert.True(Enemies(pm)[0].transform.position.z > 15.5f);
     }
 
     [Fact]
@@ -140,9 +143,11 @@ public class CombatTests : GameTest
         Assert.InRange(bar.fillAmount, 0.75f, 0.85f);
         Do("wait 4.1");
         Assert.True(!sm.Shield.activeSelf && !btn.interactable && !CrossPlatformInputManager.GetButton("LB"));
-        Do("wait 10");
+        Do("wait 9.5");
+        Assert.False(btn.interactable);
+        Do("wait 0.6");
         Assert.True(btn.interactable);
-        Assert.Equal(1, bar.fillAmount, 1);
+        Assert.Equal(1, bar.fillAmount, 2);
     }
 
     [Fact]
@@ -169,7 +174,7 @@ public class CombatTests : GameTest
         Assert.True(e.intornado);
         Assert.Same(t.transform, e.transform.parent);
         Do("wait 6.5");
-        Assert.True(e.isdead && t == null && e.transform.parent == null);
+        Assert.True(e.isdead && t == null && e.transform.parent == null && e.transform.position.y == 0);
         Do("click ShootManager.Power 2");
         Assert.Equal(2, pm.Player_Characters[0].GetComponent<Animator>().parameters["PowerMode"]);
     }
