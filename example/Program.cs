@@ -227,7 +227,7 @@ public static class Program
         g.AddComponent<Enemy>().TargetImage = Go("Crosshair", g, false);
         g.AddComponent<v_AIController>();
         g.AddComponent<Animator>();
-        g.AddComponent<Rigidbody>().isKinematic = true;
+        g.AddComponent<Rigidbody>();
         g.AddComponent<Collider>().radius = 1;
         g.AddComponent<NavMeshAgent>();
         g.AddComponent<bl_MiniMapItem>();

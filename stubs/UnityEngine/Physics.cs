@@ -1,5 +1,5 @@
 // Stand-in for Unity's physics, not Unity's code: sphere colliders, plain rigid bodies over flat
-// ground at y = 0 that stands in for the terrain, enter messages and raycasts.
+// ground at y = 0 (with friction) that stands in for the terrain, enter messages and raycasts.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -85,6 +85,13 @@ namespace UnityEngine
                 if (rb.useGravity) v.y -= 9.81f * dt;
                 var p = rb.transform.position + v * dt;
                 if (p.y < 0) { p.y = 0; v.y = Math.Max(v.y, 0); }
+                if (p.y <= 0 && rb.useGravity)
+                {
+                    // The ground's friction slows a body resting on it by 0.6 g.
+                    float s = (float)Math.Sqrt(v.x * v.x + v.z * v.z), k = s > 0 ? Math.Max(0, 1 - 0.6f * 9.81f * dt / s) : 0;
+                    v.x *= k;
+                    v.z *= k;
+                }
                 rb.velocity = v;
                 rb.transform.position = p;
             }
