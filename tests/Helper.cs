@@ -8,8 +8,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>Each test starts from a reset engine and game statics, fresh prefs and the example's
-/// scenes registered; it drives them with the example's own commands.</summary>
-public abstract class GameTest
+/// scenes registered; it drives them with the example's own commands. It fails if a script threw.</summary>
+public abstract class GameTest : IDisposable
 {
     protected readonly StringWriter Log = new StringWriter();
 
@@ -25,6 +25,8 @@ public abstract class GameTest
         ShootManager.ShootNow = ShootManager.ShootRpg = false;
         CrossPlatformInputManager.SetButtonUp("LB");
     }
+
+    public void Dispose() => Assert.Equal(0, Engine.errors);
 
     protected static void Do(params string[] commands) { foreach (var c in commands) Program.Do(c); }
     protected static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();

@@ -98,9 +98,9 @@ public class ScriptTests : GameTest
     public void NoiseWobblesSmoothlyWithinOneAndEachInstanceDiffers()
     {
         Noise a = new Noise(1), b = new Noise(1);
-        var v = Enumerable.Range(0, 200).Select(_ => a.Update()).ToArray();
+        var v = Enumerable.Range(0, 1000).Select(_ => a.Update()).ToArray();
         Assert.All(v, x => Assert.InRange(x, -1, 1));
-        Assert.True(v.Max() - v.Min() > 0.05);
+        Assert.True(v.Min() < 0 && v.Max() > 0);
         Assert.All(v.Zip(v.Skip(1)), p => Assert.InRange(Math.Abs(p.First - p.Second), 0, 0.1));
         Assert.NotEqual(new Noise(1).Update(), b.Update());
     }

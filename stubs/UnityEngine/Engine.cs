@@ -23,6 +23,9 @@ namespace UnityEngine
         internal static int frame, pending = -1;
         internal static double time;
 
+        /// <summary>How many exceptions the scripts threw (logged, as Unity logs them) since the last Reset.</summary>
+        public static int errors { get; private set; }
+
         /// <summary>The build index of the loaded scene, -1 before the first.</summary>
         public static int scene { get; private set; } = -1;
 
@@ -31,7 +34,7 @@ namespace UnityEngine
         {
             foreach (var g in objects) { g.destroyed = true; g.comps.ForEach(c => c.destroyed = true); }
             objects.Clear(); builders.Clear(); cos.Clear(); loads.Clear();
-            scene = pending = -1; frame = 0; time = 0;
+            scene = pending = -1; frame = errors = 0; time = 0;
             Time.timeScale = 1; Time.fixedDeltaTime = 0.02f;
             Input.Reset(); SceneManager.Reset(); Physics.Reset();
         }
@@ -39,7 +42,9 @@ namespace UnityEngine
         public static void Register(int buildIndex, Action builder) => builders[buildIndex] = builder;
 
         /// <summary>Loads a scene now: the old one's objects go (not DontDestroyOnLoad ones), the
-        /// builder runs with Awake and OnEnable held back, then those run, then sceneLoaded.</summary>
+        /// builder runs with Awake and OnEnable held back, then those run, then sceneLoaded.
+        /// sceneUnloaded is raised before the old objects go, where Unity raises it after: the music
+        /// object's OnChekYou relies on it to leave the outgoing scene's camera before that goes.</summary>
         public static void Load(int buildIndex)
         {
             if (!builders.TryGetValue(buildIndex, out var build)) { Console.WriteLine($"scene {buildIndex} is not built"); return; }
@@ -143,7 +148,7 @@ namespace UnityEngine
             var m = c is MonoBehaviour ? Method(c.GetType(), name) : null;
             if (m == null) return false;
             try { m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { arg }); }
-            catch (TargetInvocationException e) { Console.Error.WriteLine($"{c.GetType().Name}.{name}: {e.InnerException}"); }
+            catch (TargetInvocationException e) { errors++; Console.Error.WriteLine($"{c.GetType().Name}.{name}: {e.InnerException}"); }
             return true;
         }
 
@@ -165,7 +170,7 @@ namespace UnityEngine
         {
             bool more;
             try { more = c.it.MoveNext(); }
-            catch (Exception e) { Console.Error.WriteLine($"{c.owner.GetType().Name} coroutine: {e}"); more = false; }
+            catch (Exception e) { errors++; Console.Error.WriteLine($"{c.owner.GetType().Name} coroutine: {e}"); more = false; }
             if (!more || c.dead) { c.dead = true; cos.Remove(c); return; }
             c.wait = c.it.Current;
             c.tick = tick;
