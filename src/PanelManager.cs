@@ -111,6 +111,9 @@ public class PanelManager : MonoBehaviour
 
     IEnumerator s3to2()
     {
+       cam2.GetComponent<CinemachineVirtualCamera>().Priority=12;
+       cam3.GetComponent<CinemachineVirtualCamera>().Priority=8;
+
         yield return new WaitForSeconds(0.1f);
 
         levelSelectionMenu.SetActive(false);
