@@ -1,5 +1,6 @@
 // The start: it does the Unity player's part and no more. It builds each scene's objects in code,
-// loads scene 0 and runs the player loop on commands read from standard input, one a line.
+// loads scene 0 (or the scene its argument names) and runs the player loop on commands read from
+// standard input, one a line.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -13,10 +14,10 @@ using UnityStandardAssets.CrossPlatformInput;
 
 public static class Program
 {
-    public static void Main()
+    public static void Main(string[] args)
     {
         Register();
-        Engine.Load(0);
+        Engine.Load(args.Length > 0 ? int.Parse(args[0]) : 0);
         for (string line; (line = Console.ReadLine()) != null;)
         {
             try { Do(line); }
@@ -32,6 +33,8 @@ public static class Program
         Engine.Register(2, ShopScene);
         Engine.Register(3, LevelSelectScene);
         Engine.Register(4, GameplayScene);
+        Engine.Register(5, CarLevelScene);
+        Engine.Register(6, SimpleLevelScene);
     }
 
     /// <summary>Runs one command and echoes it.</summary>
@@ -55,6 +58,7 @@ public static class Program
                 Input.SetAxis(axis, value);
                 CrossPlatformInputManager.SetAxis(axis, value);
                 break;
+            case "press": Press(w[1]); break;
             case "show": Show(); break;
             default: Console.WriteLine("unknown command: " + line); break;
         }
@@ -73,6 +77,14 @@ public static class Program
         c.gameObject.SendMessage(method, value);
     }
 
+    // A press on a button, which the UI passes on only while the Button is enabled and interactable.
+    static void Press(string name)
+    {
+        var b = GameObject.Find(name)?.GetComponent<Button>();
+        if (b == null) Console.WriteLine("no active button " + name);
+        else if (b.enabled && b.interactable) b.onClick.Invoke();
+    }
+
     static void Show()
     {
         Console.WriteLine("scene " + Engine.scene);
@@ -83,6 +95,7 @@ public static class Program
             if (g.GetComponent<Slider>() is Slider sl) s += " slider " + sl.value.ToString("0.##", CultureInfo.InvariantCulture);
             if (g.GetComponent<Image>() is Image i) s += " fill " + i.fillAmount.ToString("0.##", CultureInfo.InvariantCulture);
             if (g.GetComponent<CanvasGroup>() is CanvasGroup cg) s += " alpha " + cg.alpha.ToString("0.##", CultureInfo.InvariantCulture);
+            if (g.transform.localEulerAngles.y != 0) s += " yaw " + g.transform.localEulerAngles.y.ToString("0.#", CultureInfo.InvariantCulture);
             Console.WriteLine(s);
         }
     }
@@ -104,7 +117,15 @@ public static class Program
         return g;
     }
 
-    static void MainCamera(string name = "Main Camera") => Add<Camera>(name).gameObject.tag = "MainCamera";
+    static Camera MainCamera(string name = "Main Camera")
+    {
+        var c = Add<Camera>(name);
+        c.gameObject.tag = "MainCamera";
+        return c;
+    }
+
+    // The music object; a scene that starts the game or turns the music off holds its own copy.
+    static void Music() => Go("Music").AddComponent<AudioSource>().gameObject.AddComponent<music>();
 
     static GameObject Vcam(string name, int priority, GameObject parent = null)
     {
@@ -126,7 +147,7 @@ public static class Program
     static void SplashScene()
     {
         MainCamera();
-        Go("Music").AddComponent<AudioSource>().gameObject.AddComponent<music>();
+        Music();
         var s = Add<Splash>("Splash");
         s.waitTime = 1;
         s.sliderBar = Add<Slider>("SplashBar", s.gameObject, false);
@@ -205,11 +226,12 @@ public static class Program
         lm.T_Cash = Add<Text>("Cash", ui);
         lm.LevelsText = Add<Text>("LevelsDone", lm.ModePanel);
         lm._freeMode = Add<Button>("FreeModeBtn", lm.ModePanel).gameObject;
+        lm._freeMode.GetComponent<Button>().onClick.AddListener(lm.FreeMode);
         lm._freemodeLock = Go("FreeModeLock", lm._freeMode);
         for (int i = 0; i < 2; i++)
         {
             var l = Add<Level>("LevelBtn" + (i + 1), lm.LevelsPanel);
-            l.gameObject.AddComponent<Button>();
+            l.gameObject.AddComponent<Button>().onClick.AddListener(() => lm.SelectLevel(l.LeveLId));
             l.LeveLId = i;
             l.xLock = Go("Lock", l.gameObject);
             l.Stars = Stars(l.gameObject);
@@ -401,6 +423,9 @@ public static class Program
                 At(MakeEnemy(Go("Enemy" + (k / 2 + 1), lv), enemyBullet, muzzle), spots[i][k], 0, spots[i][k + 1], 180);
             pm.levels[i] = lv;
         }
+        Turret(pm.levels[1], pm.Player_Characters[0]);
+        var tw = Add<vShooterWeapon>("TestWeapon", pm.Player_Characters[0]);
+        tw.gameObject.AddComponent<TestShootMyWeapon>()._aimobj = At(Go("TestAim", tw.gameObject), 0, 0, 20).transform;
         var enemy = MakeEnemy(GameObject.Prefab("Enemy"), enemyBullet, muzzle);
         pm.FreeMode = Go("FreeMode", null, false);
         MakeLevel(pm.FreeMode, 60, 200);
@@ -429,5 +454,112 @@ public static class Program
         lp.levelTime = time;
         lp.levelReward = reward;
         return lp;
+    }
+
+    // The second level's turret: a base that yaws, a barrel that pitches, two muzzles, aimed at the hero.
+    static void Turret(GameObject level, GameObject target)
+    {
+        var t = Add<EnemyTurret>("Turret", level);
+        t.target = target;
+        t.horizontalPart = Go("TurretBase", t.gameObject);
+        t.verticalPart = At(Go("TurretBarrel", t.horizontalPart), 0, 4, 0);
+        t.Bullet = GameObject.Prefab("TurretBullet");
+        t.Bullet.AddComponent<EffectSettings>();
+        t.ShootingPoint = new[] { At(Go("Muzzle1", t.verticalPart), -0.5f, 0, 1).transform, At(Go("Muzzle2", t.verticalPart), 0.5f, 0, 1).transform };
+        t.DirectionReference = new[] { target.transform };
+        At(t.gameObject, 0, 0, 40);
+    }
+
+    static GameObject[] Levels(int time)
+    {
+        var levels = new GameObject[2];
+        for (int i = 0; i < 2; i++)
+        {
+            levels[i] = Go("Level" + (i + 1), null, false);
+            levels[i].AddComponent<LevelStats>().leveltime = time + 10 * i;
+        }
+        return levels;
+    }
+
+    // Scene 5: the older timed car level, run by SkiddyGameManager.
+    static void CarLevelScene()
+    {
+        MainCamera();
+        Music();
+        var m = Add<SkiddyGameManager>("GameManager");
+        m.levels = Levels(20);
+        foreach (var l in m.levels) At(Go("Finish", l), 0, 0, 200).tag = "LevelCompleteCollider";
+        m.cars = new GameObject[2];
+        for (int i = 0; i < 2; i++)
+        {
+            var car = Go("Car" + (i + 1), null, false);
+            car.AddComponent<Rigidbody>();
+            car.AddComponent<RCC_CarControllerV3>();
+            car.AddComponent<AudioSource>();
+            car.AddComponent<PlayerCar>().enabled = false;
+            car.AddComponent<RCCcontrollerScript>();
+            m.cars[i] = car;
+        }
+        m.coinPickSound = new AudioClip { name = "coin" };
+        m.victoryMusic = new AudioClip { name = "victory" };
+        m.InitCam = Add<Camera>("InitCam", null, false).gameObject;
+        m.initCam2 = Add<Camera>("InitCam2", null, false).gameObject;
+        m.FollowCam = Add<Camera>("FollowCam", null, false).gameObject;
+        m.cineCam = Add<Camera>("CineCam").gameObject;
+        m.LevelCompleteCam = Vcam("LevelCompleteCam", 8);
+        m.LevelCompleteCam.AddComponent<GameOverCam>();
+        m.FinishParticles = new[] { GameObject.Prefab("Confetti"), GameObject.Prefab("Fireworks") };
+        m.GameOverParty = GameObject.Prefab("GameOverParty");
+        var ui = Go("Canvas");
+        m.StartText = Add<Text>("StartText", ui, false);
+        m.LevelText = Add<Text>("LevelText", ui);
+        m.TotalCoinsText = Add<Text>("Coins", ui);
+        m.fuelSlider = Add<Slider>("Fuel", ui);
+        m.fueltext = Add<Text>("FuelText", ui);
+        m.controlBtns = Go("ControlBtns", ui, false);
+        m.touchBtn = Add<Button>("TouchBtn", m.controlBtns);
+        m.touchBtn.gameObject.AddComponent<Outline>();
+        m.steeringBtn = Add<Button>("SteeringBtn", m.controlBtns);
+        m.steeringBtn.gameObject.AddComponent<Outline>();
+        m.PausebBtn = Go("PauseBtn", ui, false);
+        m.PauseBox = Go("PauseBox", ui, false);
+        m.GameOverBox = Go("GameOverBox", ui, false);
+        m.LevelCompleteBox = Go("LevelCompleteBox", ui, false);
+        m.RewardBox = Go("RewardBox", ui, false);
+        m.RewardText = Add<Text>("Reward", ui);
+        m.timeup = Go("TimeUp", ui, false);
+        m.timeupTip = Go("TimeUpTip", ui, false);
+        m.gameoverTip = Go("GameOverTip", ui, false);
+        m.Stars = Stars(ui);
+    }
+
+    // Scene 6: the simple timed level, run by GamePlayManager, seen through a mouse-look camera.
+    static void SimpleLevelScene()
+    {
+        var cam = MainCamera();
+        cam.gameObject.AddComponent<MouseLook>();
+        Add<Camera>("WeaponCamera", cam.gameObject).gameObject.AddComponent<matchFOV>().cam = cam;
+        Music();
+        var m = Add<GamePlayManager>("GamePlayManager");
+        m.levels = Levels(20);
+        var splash = Go("WaterSplash", m.levels[0]);
+        splash.AddComponent<ParticleRenderer>();
+        splash.AddComponent<EllipsoidParticleEmitter>();
+        splash.AddComponent<watersplash>();
+        var sound = Add<AudioSource>("Ambience", m.levels[0]).gameObject.AddComponent<PlayRandomSound>();
+        sound.ac = new[] { new AudioClip { name = "birds" }, new AudioClip { name = "wind" } };
+        var ui = Go("Canvas");
+        m.LevelText = Add<Text>("LevelText", ui);
+        m.TotalCoinsText = Add<Text>("Coins", ui);
+        m.fuelSlider = Add<Slider>("Fuel", ui);
+        m.fueltext = Add<Text>("FuelText", ui);
+        m.GameOverBox = Go("GameOverBox", ui, false);
+        m.LevelCompleteBox = Go("LevelCompleteBox", ui, false);
+        m.RewardBox = Go("RewardBox", ui, false);
+        m.RewardText = Add<Text>("Reward", ui);
+        m.timeup = Go("TimeUp", ui, false);
+        m.timeupTip = Go("TimeUpTip", ui, false);
+        m.gameoverTip = Go("GameOverTip", ui, false);
+        m.Stars = Stars(ui);
     }
 }

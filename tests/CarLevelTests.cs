@@ -6,34 +6,10 @@ using Xunit;
 
 public class CarLevelTests : GameTest
 {
-    static GameObject[] Objects(string name, int n, bool active = false) =>
-        Enumerable.Range(0, n).Select(i => { var g = new GameObject(name + i); g.SetActive(active); return g; }).ToArray();
-
-    // A car level built the way its scene holds it: two levels, a car, the UI and cameras it names.
-    static SkiddyGameManager Skiddy(float leveltime = 20)
+    static SkiddyGameManager Skiddy()
     {
-        SkiddyGameManager m = null;
-        Build(() =>
-        {
-            new GameObject("Main Camera").tag = "MainCamera";
-            new GameObject("Music").AddComponent<music>();
-            new GameObject("Finish").tag = "LevelCompleteCollider";
-            m = Fill(new GameObject("GameManager").AddComponent<SkiddyGameManager>());
-            m.levels = Objects("Level", 2);
-            foreach (var l in m.levels) l.AddComponent<LevelStats>().leveltime = leveltime;
-            m.cars = Objects("Car", 1);
-            m.cars[0].AddComponent<RCC_CarControllerV3>();
-            m.cars[0].AddComponent<AudioSource>();
-            m.cars[0].AddComponent<Rigidbody>();
-            m.cars[0].AddComponent<PlayerCar>().enabled = false;
-            m.Stars = Objects("Star", 3);
-            m.FinishParticles = new[] { GameObject.Prefab("Confetti") };
-            m.GameOverParty = GameObject.Prefab("Party");
-            m.LevelCompleteCam.AddComponent<CinemachineVirtualCamera>().gameObject.AddComponent<GameOverCam>();
-            m.touchBtn.gameObject.AddComponent<Outline>();
-            m.steeringBtn.gameObject.AddComponent<Outline>();
-        });
-        return m;
+        Engine.Load(5);
+        return Find<SkiddyGameManager>();
     }
 
     [Fact]
@@ -45,7 +21,7 @@ public class CarLevelTests : GameTest
         Do("wait 0.5");
         Assert.True(m.levels[1].activeSelf && car.activeSelf && car.GetComponent<RCC_CarControllerV3>().canControl && m.FollowCam.activeSelf);
         Assert.Equal(("LEVEL 2", "GO"), (m.LevelText.text, m.StartText.text));
-        Assert.InRange(m.fuelSlider.value, 19, 19.6f);
+        Assert.InRange(m.fuelSlider.value, 29, 29.6f);
         Do("wait 1", "click SkiddyGameManager.LevelComplete", "wait 6");
         Assert.True(car.GetComponent<PlayerCar>().enabled && m.PausebBtn.activeSelf);
         Assert.Equal((605, 3, 3), (PlayerPrefs.GetInt("coins"), PlayerPrefs.GetInt("uLevels"), PlayerPrefs.GetInt("levelStars1")));
@@ -53,8 +29,8 @@ public class CarLevelTests : GameTest
         Assert.True(m.LevelCompleteBox.activeSelf && m.Stars[2].activeSelf && m.cineCam.activeSelf && !m.FollowCam.activeSelf);
         var finish = GameObject.FindGameObjectWithTag("LevelCompleteCollider").transform;
         Assert.Equal((finish, 12), (m.LevelCompleteCam.GetComponent<CinemachineVirtualCamera>().Follow, m.LevelCompleteCam.GetComponent<CinemachineVirtualCamera>().Priority));
-        Assert.Single(Object.FindObjectsOfType<Transform>(), t => t.name == "Confetti" && t.parent == finish);
-        Assert.True(car.GetComponent<AudioSource>().isPlaying && !car.GetComponent<RCC_CarControllerV3>().enabled);
+        Assert.Single(Object.FindObjectsOfType<Transform>(), t => m.FinishParticles.Any(p => p.name == t.name) && t.parent == finish);
+        Assert.True(car.GetComponent<AudioSource>().isPlaying && !car.GetComponent<RCC_CarControllerV3>().enabled && Find<music>() == null);
         Do("click SkiddyGameManager.Restart", "wait 0.02");
         Assert.Equal(2, Engine.scene);
     }
@@ -62,10 +38,10 @@ public class CarLevelTests : GameTest
     [Fact]
     public void CarLevelTimesOutAndItsButtonsDoWhatTheySay()
     {
-        var m = Skiddy(1);
-        Do("wait 2");
+        var m = Skiddy();
+        Do("wait 20.5");
         Assert.True(m.timeup.activeSelf && m.timeupTip.activeSelf && m.GameOverBox.activeSelf && !m.controlBtns.activeSelf);
-        Assert.Single(Object.FindObjectsOfType<Transform>(), t => t.name == "Party");
+        Assert.Single(Object.FindObjectsOfType<Transform>(), t => t.name == "GameOverParty");
         Do("click SkiddyGameManager.Steering");
         Assert.True(RCC_Settings.Instance.useSteeringWheelForSteering);
         Assert.Equal(Color.white, m.steeringBtn.GetComponent<Outline>().effectColor);
@@ -81,14 +57,14 @@ public class CarLevelTests : GameTest
     }
 
     [Theory]
-    [InlineData(5, 3)]
-    [InlineData(7, 2)]
-    [InlineData(8, 1)]
+    [InlineData(10, 3)]
+    [InlineData(14, 2)]
+    [InlineData(16, 1)]
     public void CarLevelStarsByFuelLeftKeepTheBestAndNextStopsAt49(float seconds, int stars)
     {
         PlayerPrefs.SetInt("uLevels", 9);
         PlayerPrefs.SetInt("levelStars0", 2);
-        var m = Skiddy(10);
+        var m = Skiddy();
         Do("wait " + seconds, "click SkiddyGameManager.LevelComplete", "wait 6");
         Assert.Equal(stars, m.Stars.Count(s => s.activeSelf));
         Assert.Equal((9, stars > 2 ? 3 : 2), (PlayerPrefs.GetInt("uLevels"), PlayerPrefs.GetInt("levelStars0")));
@@ -108,30 +84,21 @@ public class CarLevelTests : GameTest
         Assert.Equal(("101", 101), (m.TotalCoinsText.text, PlayerPrefs.GetInt("coins")));
     }
 
-    static GamePlayManager Simple(float leveltime)
+    static GamePlayManager Simple()
     {
-        GamePlayManager m = null;
-        Build(() =>
-        {
-            new GameObject("Music").AddComponent<music>();
-            new GameObject("Main Camera").tag = "MainCamera";
-            m = Fill(new GameObject("GamePlayManager").AddComponent<GamePlayManager>());
-            m.levels = Objects("Level", 1);
-            m.levels[0].AddComponent<LevelStats>().leveltime = leveltime;
-            m.Stars = Objects("Star", 3);
-        });
-        return m;
+        Engine.Load(6);
+        return Find<GamePlayManager>();
     }
 
     [Fact]
     public void SimpleLevelCountsDownAndRewardsACompletedLevel()
     {
-        var m = Simple(10);
+        var m = Simple();
         Do("click GamePlayManager.CollectCoin 2", "wait 0.3");
         Assert.Equal(("502", 502), (m.TotalCoinsText.text, PlayerPrefs.GetInt("coins")));
-        Do("wait 6.7");
+        Do("wait 13.7");
         Assert.Equal("LEVEL 1", m.LevelText.text);
-        Assert.InRange(m.fuelSlider.value, 2.9f, 3.1f);
+        Assert.InRange(m.fuelSlider.value, 5.9f, 6.1f);
         Do("click GamePlayManager.LevelComplete", "wait 5");
         Assert.Equal((602, 2, 2), (PlayerPrefs.GetInt("coins"), PlayerPrefs.GetInt("uLevels"), PlayerPrefs.GetInt("levelStars0")));
         Assert.True(m.LevelCompleteBox.activeSelf && m.Stars[1].activeSelf && !m.Stars[2].activeSelf);
@@ -140,8 +107,8 @@ public class CarLevelTests : GameTest
     [Fact]
     public void SimpleLevelTimesOutIntoGameOver()
     {
-        var m = Simple(1);
-        Do("wait 1.5");
+        var m = Simple();
+        Do("wait 20.5");
         Assert.True(m.timeup.activeSelf && m.timeupTip.activeSelf && m.GameOverBox.activeSelf && !m.gameoverTip.activeSelf);
     }
 }

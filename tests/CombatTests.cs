@@ -248,26 +248,15 @@ public class CombatTests : GameTest
     [Fact]
     public void TurretTurnsToItsTargetAndFiresAimedBulletsFromRandomMuzzles()
     {
-        EnemyTurret tu = null;
-        Build(() =>
-        {
-            tu = new GameObject("turret").AddComponent<EnemyTurret>();
-            tu.target = Body("target", 10, 0);
-            tu.target.transform.position = new Vector3(10, 10, 0);
-            tu.horizontalPart = new GameObject("base");
-            tu.verticalPart = new GameObject("barrel");
-            tu.Bullet = GameObject.Prefab("bolt");
-            tu.Bullet.AddComponent<EffectSettings>();
-            tu.ShootingPoint = new[] { Body("muzzle1", -1, 1).transform, Body("muzzle2", 1, 1).transform };
-            tu.DirectionReference = new[] { Body("aim", 0, 10).transform };
-        });
-        Do("wait 1");
-        Assert.Equal(90, tu.horizontalPart.transform.localEulerAngles.y, 2);
-        Assert.Equal(315, tu.verticalPart.transform.localEulerAngles.y, 2);
+        var hero = Play(1).Player_Characters[0];
+        Do("wait 2");
+        var tu = Find<EnemyTurret>();
+        Assert.Equal(180, tu.horizontalPart.transform.localEulerAngles.y, 2);
+        Assert.Equal(5.71, tu.verticalPart.transform.localEulerAngles.y, 2);
         var shots = Object.FindObjectsOfType<EffectSettings>();
-        Assert.InRange(shots.Length, 2, 10);
-        Assert.All(shots, s => Assert.Same(tu.DirectionReference[0].gameObject, s.Target));
-        Assert.All(shots, s => Assert.Contains(s.transform.position.x, new[] { -1f, 1f }));
+        Assert.InRange(shots.Length, 10, 51);
+        Assert.All(shots, s => Assert.Same(hero, s.Target));
+        Assert.Equal(new[] { false, true }, shots.Select(s => s.transform.position.y > 4).Distinct().OrderBy(b => b));
     }
 
     [Fact]
@@ -296,13 +285,8 @@ public class CombatTests : GameTest
     [Fact]
     public void SpaceShootsTheTestWeaponTowardItsAim()
     {
-        Build(() =>
-        {
-            var w = new GameObject("weapon");
-            w.AddComponent<Invector.vShooterWeapon>();
-            w.AddComponent<TestShootMyWeapon>()._aimobj = Body("aim", 0, 9).transform;
-        });
+        Play();
         Do("key Space");
-        Assert.Contains("weapon shot from (0, 0, 0) toward (0, 0, 9)", Log.ToString());
+        Assert.Contains("TestWeapon shot from (0, 0, 0) toward (0, 0, 20)", Log.ToString());
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using UnityStandardAssets.CrossPlatformInput;
 using Xunit;
@@ -36,18 +35,6 @@ public abstract class GameTest : IDisposable
     {
         Engine.Register(9, builder);
         Engine.Load(9);
-    }
-
-    /// <summary>Gives each unset GameObject field a new inactive object, and each component
-    /// field a new object holding that component.</summary>
-    protected static T Fill<T>(T c) where T : Component
-    {
-        var add = typeof(GameObject).GetMethod("AddComponent");
-        foreach (var f in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance))
-            if (f.GetValue(c) != null) continue;
-            else if (f.FieldType == typeof(GameObject)) { var g = new GameObject(f.Name); g.SetActive(false); f.SetValue(c, g); }
-            else if (typeof(Component).IsAssignableFrom(f.FieldType)) f.SetValue(c, add.MakeGenericMethod(f.FieldType).Invoke(new GameObject(f.Name), null));
-        return c;
     }
 
     protected static Enemy[] Enemies(PlayerManager pm, int level = 0) => pm.levels[level].GetComponent<LevelProperties>().Enemies;

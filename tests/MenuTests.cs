@@ -78,7 +78,10 @@ public class MenuTests : GameTest
         Do("click PanelManager.OpenLevelSelectionFromSelection", "wait 0.7");
         Assert.Equal((8, 12), (cam2.Priority, pm.cam3.GetComponent<CinemachineVirtualCamera>().Priority));
         Assert.True(pm.levelSelectionMenu.activeSelf && !pm.selectionMenu.activeSelf);
-        Do("click PanelManager.OpenSelectionFromLevelSelection", "wait 0.7", "click PanelManager.OpenmenuFromSelection", "wait 0.7");
+        Do("click PanelManager.OpenSelectionFromLevelSelection", "wait 0.7");
+        Assert.Equal((12, 8), (cam2.Priority, pm.cam3.GetComponent<CinemachineVirtualCamera>().Priority));
+        Do("click PanelManager.OpenmenuFromSelection", "wait 0.7");
+        Assert.Equal((8, 8), (cam2.Priority, pm.cam3.GetComponent<CinemachineVirtualCamera>().Priority));
         Assert.True(pm.mainMenu.activeSelf && !pm.selectionMenu.activeSelf && !pm.levelSelectionMenu.activeSelf);
         Assert.Equal(true, pm.mainMenu.GetComponent<Animator>().parameters["IN"]);
     }
@@ -113,14 +116,16 @@ public class MenuTests : GameTest
         PlayerPrefs.SetInt("levelStars0", 2);
         Engine.Load(3);
         var lm = Find<LevelManager>();
-        Do("wait 0.1", "click LevelManager.GotoLevels", "wait 0.1");
-        Assert.Equal("0/ 15", lm.LevelsText.text);
+        Do("wait 0.1", "press FreeModeBtn", "click LevelManager.GotoLevels", "wait 0.5");
+        Assert.Equal(("0/ 15", 0, 3), (lm.LevelsText.text, PlayerManager.SelectedMode, Engine.scene));
         Assert.True(lm._freemodeLock.activeSelf && !lm._freeMode.GetComponent<Button>().interactable);
         var levels = Object.FindObjectsOfType<Level>();
         Assert.Equal(new[] { true, true, false }, levels[0].Stars.Select(s => s.activeSelf));
         Assert.True(levels[1].Locked && levels[1].xLock.activeSelf && !levels[1].GetComponent<Button>().enabled);
-        Do("click LevelManager.SelectLevel 1", "click LevelManager.next", "wait 0.5");
-        Assert.Equal((1, 0, 4), (PlayerManager.LevelId, PlayerManager.SelectedMode, Engine.scene));
+        Do("press LevelBtn2");
+        Assert.False(lm.nextbtn.activeSelf);
+        Do("press LevelBtn1", "click LevelManager.next", "wait 0.5");
+        Assert.Equal((0, 0, 4), (PlayerManager.LevelId, PlayerManager.SelectedMode, Engine.scene));
     }
 
     [Fact]
@@ -132,7 +137,7 @@ public class MenuTests : GameTest
         Do("wait 0.1");
         Assert.Equal("5/ 15", lm.LevelsText.text);
         Assert.True(lm._freeMode.GetComponent<Button>().interactable && !lm._freemodeLock.activeSelf);
-        Do("click LevelManager.FreeMode", "wait 0.5");
+        Do("press FreeModeBtn", "wait 0.5");
         Assert.Equal((1, 4), (PlayerManager.SelectedMode, Engine.scene));
     }
 

@@ -8,23 +8,12 @@ using Net = RCC_UNetNetwork;
 
 public class ScriptTests : GameTest
 {
-    static T Make<T>(Action<GameObject> with = null) where T : Component, new()
-    {
-        T c = null;
-        Build(() =>
-        {
-            var g = new GameObject(typeof(T).Name);
-            with?.Invoke(g);
-            c = g.AddComponent<T>();
-        });
-        return c;
-    }
-
     [Fact]
     public void KeyCTurnsRightWhileHeldAndBackWhenReleased()
     {
-        var r = Make<RCCcontrollerScript>(g => g.AddComponent<RCC_CarControllerV3>());
-        Do("hold C", "wait 0.1");
+        Engine.Load(5);
+        Do("wait 0.1", "hold C", "wait 0.1");
+        var r = Find<RCCcontrollerScript>();
         Assert.Equal(90, r.transform.eulerAngles.y, 3);
         Do("release C", "wait 0.1");
         Assert.Equal(0, r.transform.eulerAngles.y, 3);
@@ -62,11 +51,10 @@ public class ScriptTests : GameTest
     [Fact]
     public void FieldOfViewFollowsTheOtherCamera()
     {
-        var cam = Make<Camera>();
+        Engine.Load(6);
+        var m = Find<matchFOV>();
+        var cam = m.cam;
         cam.fieldOfView = 40;
-        var m = new GameObject("matching");
-        m.AddComponent<Camera>();
-        m.AddComponent<matchFOV>().cam = cam;
         Do("wait 0.02");
         Assert.Equal(40, m.GetComponent<Camera>().fieldOfView);
         cam.fieldOfView = 55;
@@ -77,8 +65,9 @@ public class ScriptTests : GameTest
     [Fact]
     public void WaterSplashStopsAfterTwoSeconds()
     {
-        var w = Make<watersplash>(g => { g.AddComponent<ParticleRenderer>(); g.AddComponent<EllipsoidParticleEmitter>(); });
+        Engine.Load(6);
         Do("wait 1.9");
+        var w = Find<watersplash>();
         Assert.True(w.GetComponent<ParticleRenderer>().enabled && w.GetComponent<EllipsoidParticleEmitter>().enabled);
         Do("wait 0.2");
         Assert.False(w.GetComponent<ParticleRenderer>().enabled || w.GetComponent<EllipsoidParticleEmitter>().enabled);
@@ -87,11 +76,10 @@ public class ScriptTests : GameTest
     [Fact]
     public void RandomSoundPlaysOneOfItsClips()
     {
-        var clips = new[] { new AudioClip(), new AudioClip() };
-        var p = Make<PlayRandomSound>(g => g.AddComponent<AudioSource>());
-        p.ac = clips;
+        Engine.Load(6);
         Do("wait 0.02");
-        Assert.Contains(p.GetComponent<AudioSource>().played, clips);
+        var p = Find<PlayRandomSound>();
+        Assert.Contains(p.GetComponent<AudioSource>().played, p.ac);
     }
 
     [Fact]
@@ -108,7 +96,8 @@ public class ScriptTests : GameTest
     [Fact]
     public void DecalsGetTheProjectsRenderers()
     {
-        var d = Make<DS_Decals>();
+        DS_Decals d = null;
+        Build(() => d = new GameObject("decals").AddComponent<DS_Decals>());
         var s = d.gameObject.AddComponent<DS_SkinnedDecals>();
         Assert.IsType<DS_DecalsMeshRenderer>(d.AddDecalsMeshRenderer());
         Assert.IsType<DS_SkinnedDecalsMeshRenderer>(s.AddSkinnedDecalsMeshRenderer());

@@ -5,7 +5,19 @@ using System;
 namespace UnityEngine.UI
 {
     public class Text : MonoBehaviour { public string text = ""; }
-    public class Button : MonoBehaviour { public bool interactable = true; }
+    public class Button : MonoBehaviour
+    {
+        public bool interactable = true;
+        public ButtonClickedEvent onClick = new ButtonClickedEvent();
+
+        /// <summary>What the scene wires to a press of the button.</summary>
+        public class ButtonClickedEvent
+        {
+            Action calls;
+            public void AddListener(Action call) => calls += call;
+            public void Invoke() => calls?.Invoke();
+        }
+    }
     public class Image : MonoBehaviour { public float fillAmount = 1; }
     public class Outline : MonoBehaviour { public Color effectColor; public Vector2 effectDistance; }
 
