@@ -143,6 +143,22 @@ public static class Program
 
     static GameObject[] Stars(GameObject parent) => new[] { Go("Star1", parent, false), Go("Star2", parent, false), Go("Star3", parent, false) };
 
+    // The level UI that PlayerManager, SkiddyGameManager and GamePlayManager each name alike.
+    static void LevelUi(dynamic m, GameObject ui)
+    {
+        m.LevelText = Add<Text>("LevelText", ui);
+        m.TotalCoinsText = Add<Text>("Coins", ui);
+        m.fuelSlider = Add<Slider>("Fuel", ui);
+        m.fueltext = Add<Text>("FuelText", ui);
+        m.GameOverBox = Go("GameOverBox", ui, false);
+        m.LevelCompleteBox = Go("LevelCompleteBox", ui, false);
+        m.RewardText = Add<Text>("Reward", ui);
+        m.timeup = Go("TimeUp", ui, false);
+        m.timeupTip = Go("TimeUpTip", ui, false);
+        m.gameoverTip = Go("GameOverTip", ui, false);
+        m.Stars = Stars(ui);
+    }
+
     // Scene 0: the splash, with the music object that lives on through every scene.
     static void SplashScene()
     {
@@ -325,23 +341,13 @@ public static class Program
         pm.LandBtn = Go("LandBtn", ui, false);
         pm.flyControls = Go("FlyControls", ui, false);
         pm.KillsCounter = Add<Text>("Kills", ui);
-        pm.LevelText = Add<Text>("LevelText", ui);
-        pm.TotalCoinsText = Add<Text>("Coins", ui);
-        pm.fuelSlider = Add<Slider>("Fuel", ui);
-        pm.fueltext = Add<Text>("FuelText", ui);
+        LevelUi(pm, ui);
         pm.ObjectiveBox = Go("ObjectiveBox", ui, false);
         pm.ObjectiveText = Add<Text>("ObjectiveText", pm.ObjectiveBox);
         pm.ObjectiveText.text = "Destroy every enemy before the fuel runs out.";
-        pm.GameOverBox = Go("GameOverBox", ui, false);
-        pm.LevelCompleteBox = Go("LevelCompleteBox", ui, false);
         pm.GameCompleteBox = Go("GameCompleteBox", ui, false);
         pm.PauseBox = Go("PauseBox", ui, false);
         pm.RateUsBox = Go("RateUsBox", ui, false);
-        pm.RewardText = Add<Text>("Reward", ui);
-        pm.timeup = Go("TimeUp", ui, false);
-        pm.timeupTip = Go("TimeUpTip", ui, false);
-        pm.gameoverTip = Go("GameOverTip", ui, false);
-        pm.Stars = Stars(ui);
         pm.Stars2 = new GameObject[0];
         pm.loading = Loading(ui);
 
@@ -512,10 +518,7 @@ public static class Program
         m.GameOverParty = GameObject.Prefab("GameOverParty");
         var ui = Go("Canvas");
         m.StartText = Add<Text>("StartText", ui, false);
-        m.LevelText = Add<Text>("LevelText", ui);
-        m.TotalCoinsText = Add<Text>("Coins", ui);
-        m.fuelSlider = Add<Slider>("Fuel", ui);
-        m.fueltext = Add<Text>("FuelText", ui);
+        LevelUi(m, ui);
         m.controlBtns = Go("ControlBtns", ui, false);
         m.touchBtn = Add<Button>("TouchBtn", m.controlBtns);
         m.touchBtn.gameObject.AddComponent<Outline>();
@@ -523,14 +526,7 @@ public static class Program
         m.steeringBtn.gameObject.AddComponent<Outline>();
         m.PausebBtn = Go("PauseBtn", ui, false);
         m.PauseBox = Go("PauseBox", ui, false);
-        m.GameOverBox = Go("GameOverBox", ui, false);
-        m.LevelCompleteBox = Go("LevelCompleteBox", ui, false);
         m.RewardBox = Go("RewardBox", ui, false);
-        m.RewardText = Add<Text>("Reward", ui);
-        m.timeup = Go("TimeUp", ui, false);
-        m.timeupTip = Go("TimeUpTip", ui, false);
-        m.gameoverTip = Go("GameOverTip", ui, false);
-        m.Stars = Stars(ui);
     }
 
     // Scene 6: the simple timed level, run by GamePlayManager, seen through a mouse-look camera.
@@ -549,17 +545,7 @@ public static class Program
         var sound = Add<AudioSource>("Ambience", m.levels[0]).gameObject.AddComponent<PlayRandomSound>();
         sound.ac = new[] { new AudioClip { name = "birds" }, new AudioClip { name = "wind" } };
         var ui = Go("Canvas");
-        m.LevelText = Add<Text>("LevelText", ui);
-        m.TotalCoinsText = Add<Text>("Coins", ui);
-        m.fuelSlider = Add<Slider>("Fuel", ui);
-        m.fueltext = Add<Text>("FuelText", ui);
-        m.GameOverBox = Go("GameOverBox", ui, false);
-        m.LevelCompleteBox = Go("LevelCompleteBox", ui, false);
+        LevelUi(m, ui);
         m.RewardBox = Go("RewardBox", ui, false);
-        m.RewardText = Add<Text>("Reward", ui);
-        m.timeup = Go("TimeUp", ui, false);
-        m.timeupTip = Go("TimeUpTip", ui, false);
-        m.gameoverTip = Go("GameOverTip", ui, false);
-        m.Stars = Stars(ui);
     }
 }
