@@ -476,13 +476,14 @@ public static class Program
         At(t.gameObject, 0, 0, 40);
     }
 
-    static GameObject[] Levels(int time)
+    // The two levels of scenes 5 and 6: 20 s, then 30 s.
+    static GameObject[] Levels()
     {
         var levels = new GameObject[2];
         for (int i = 0; i < 2; i++)
         {
             levels[i] = Go("Level" + (i + 1), null, false);
-            levels[i].AddComponent<LevelStats>().leveltime = time + 10 * i;
+            levels[i].AddComponent<LevelStats>().leveltime = 20 + 10 * i;
         }
         return levels;
     }
@@ -493,7 +494,7 @@ public static class Program
         MainCamera();
         Music();
         var m = Add<SkiddyGameManager>("GameManager");
-        m.levels = Levels(20);
+        m.levels = Levels();
         foreach (var l in m.levels) At(Go("Finish", l), 0, 0, 200).tag = "LevelCompleteCollider";
         m.cars = new GameObject[2];
         for (int i = 0; i < 2; i++)
@@ -537,7 +538,7 @@ public static class Program
         Add<Camera>("WeaponCamera", cam.gameObject).gameObject.AddComponent<matchFOV>().cam = cam;
         Music();
         var m = Add<GamePlayManager>("GamePlayManager");
-        m.levels = Levels(20);
+        m.levels = Levels();
         var splash = Go("WaterSplash", m.levels[0]);
         splash.AddComponent<ParticleRenderer>();
         splash.AddComponent<EllipsoidParticleEmitter>();
