@@ -107,7 +107,7 @@ public class GamePlayManager : MonoBehaviour {
 			totalCoins++;
 			updateCoins ();
 		}
-		PlayerPrefs.SetInt ("coins", totalCoins);
+		PlayerPrefs.SetInt ("coins", PlayerPrefs.GetInt ("coins", 500) + score);
 		PlayerPrefs.Save ();
 	}
 	void updateCoins () {

@@ -182,7 +182,7 @@ public class SkiddyGameManager : MonoBehaviour {
 			totalCoins++;
 			updateCoins ();
 		}
-		PlayerPrefs.SetInt ("coins",totalCoins);
+		PlayerPrefs.SetInt ("coins",PlayerPrefs.GetInt ("coins",500) + score);
 		PlayerPrefs.Save ();
 	}
 	/// <summary>

@@ -82,6 +82,8 @@ public class CarLevelTests : GameTest
         Assert.Equal(("099", 98), (m.TotalCoinsText.text, PlayerPrefs.GetInt("coins")));
         Do("wait 0.2");
         Assert.Equal(("101", 101), (m.TotalCoinsText.text, PlayerPrefs.GetInt("coins")));
+        Do("click SkiddyGameManager.CollectCoin 5", "click SkiddyGameManager.LevelComplete", "wait 1");
+        Assert.Equal(206, PlayerPrefs.GetInt("coins"));
     }
 
     static GamePlayManager Simple()
@@ -99,8 +101,8 @@ public class CarLevelTests : GameTest
         Do("wait 13.7");
         Assert.Equal("LEVEL 1", m.LevelText.text);
         Assert.InRange(m.fuelSlider.value, 5.9f, 6.1f);
-        Do("click GamePlayManager.LevelComplete", "wait 5");
-        Assert.Equal((602, 2, 2), (PlayerPrefs.GetInt("coins"), PlayerPrefs.GetInt("uLevels"), PlayerPrefs.GetInt("levelStars0")));
+        Do("click GamePlayManager.CollectCoin 3", "click GamePlayManager.LevelComplete", "wait 5");
+        Assert.Equal((605, 2, 2), (PlayerPrefs.GetInt("coins"), PlayerPrefs.GetInt("uLevels"), PlayerPrefs.GetInt("levelStars0")));
         Assert.True(m.LevelCompleteBox.activeSelf && m.Stars[1].activeSelf && !m.Stars[2].activeSelf);
     }
 
