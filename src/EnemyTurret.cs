@@ -21,6 +21,7 @@ public class EnemyTurret : MonoBehaviour
 
 	void FixedUpdate()
 	{
+		if (target == null) return;
 		// The base turns only around Y while the barrel takes the pitch, each from its own pivot.
 		Quaternion h_lookRotation = Quaternion.LookRotation(target.transform.position - horizontalPart.transform.position);
 		Quaternion v_lookRotation = Quaternion.LookRotation(target.transform.position - verticalPart.transform.position);
@@ -52,11 +53,10 @@ public class EnemyTurret : MonoBehaviour
 		int q = Random.Range(0, ShootingPoint.Length);
 
 		Quaternion lookRotation = Quaternion.LookRotation(ShootingPoint[q].transform.position - DirectionReference[0].gameObject.transform.position);
-		Vector3 euler_angle = lookRotation.eulerAngles;
 
 		RaycastHit hit;
 		// The ray only draws debug lines; the shot is fired whether it hits or not.
-		if (Physics.Raycast(ShootingPoint[q].transform.position, euler_angle, out hit, 100, LayerMask.NameToLayer("Default")))
+		if (Physics.Raycast(ShootingPoint[q].transform.position, lookRotation * Vector3.forward, out hit, 100, 1 << LayerMask.NameToLayer("Default")))
 		{
 			Debug.DrawRay(ShootingPoint[q].transform.position, DirectionReference[0].transform.TransformDirection(Vector3.forward) * hit.distance, Color.red);
 		}
