@@ -23,7 +23,7 @@ public class HomingRocket : MonoBehaviour
 			rocketRigidBody.velocity = transform.forward * rocketVelocity;
 			Quaternion _lookRotation = Quaternion.LookRotation (rocketTarget.position + new Vector3 (0, 1, 0) - transform.position);
 			rocketRigidBody.MoveRotation (Quaternion.RotateTowards (transform.rotation, _lookRotation, turn));
-			float distamce = Vector3.Distance (transform.position, rocketTarget.position);
+			float distamce = Vector3.Distance (transform.position, rocketTarget.position + new Vector3 (0, 1, 0));
 			if (Mathf.Abs (distamce) < 0.1f) { Explode (); }
 		}
 	}
