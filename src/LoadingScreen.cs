@@ -21,6 +21,8 @@ public class LoadingScreen : MonoBehaviour
     IEnumerator LoadNewScene(int sceneNum)
     {
        
+        // The music leaves the outgoing scene's camera first, or it would go with it.
+        if (music.instance != null) music.instance.transform.parent = null;
         AsyncOperation async = SceneManager.LoadSceneAsync(sceneToLoad);
         yield return new WaitForSeconds(waitTime);
         while(!async.isDone)

@@ -19,6 +19,7 @@ public class Splash : MonoBehaviour {
 	}
 
 	IEnumerator LoadNewScene(int sceneNum) {
+		if (music.instance != null) music.instance.transform.parent = null;
 		AsyncOperation async = SceneManager.LoadSceneAsync (sceneNum);
 		while (!async.isDone) {
 			// Unity reports loading progress only up to 0.9 until activation, so dividing by 0.9

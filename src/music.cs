@@ -44,7 +44,8 @@ public class music: MonoBehaviour
         }
     }
       /// <summary>
-      /// Detached on unload so it is not left under an object from the outgoing scene.
+      /// Detached on unload so it is not left under an object from the outgoing scene. sceneUnloaded
+      /// comes after that scene's objects are gone, so the loaders detach it before they load.
       /// </summary>
       void OnChekYou(Scene scene)
     {

@@ -38,9 +38,14 @@ public class MenuTests : GameTest
     {
         Engine.Load(0);
         var m = Find<music>();
-        Engine.Load(1);
+        // Each loader takes it off the outgoing scene's camera before it loads.
+        Do("wait 1.1");
+        Assert.True(Engine.scene == 0 && m.transform.parent == null);
+        Do("wait 1");
         Assert.Same(m, Find<music>());
         Assert.Same(GameObject.FindGameObjectWithTag("MainCamera").transform, m.transform.parent);
+        Do("click MainMenu.Play", "wait 0.2");
+        Assert.True(Engine.scene == 1 && m.transform.parent == null);
         Engine.Load(4);
         Assert.Null(m.transform.parent);
         Engine.Load(0);

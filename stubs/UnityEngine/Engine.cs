@@ -43,8 +43,8 @@ namespace UnityEngine
 
         /// <summary>Loads a scene now: the old one's objects go (not DontDestroyOnLoad ones), the
         /// builder runs with Awake and OnEnable held back, then those run, then sceneLoaded.
-        /// sceneUnloaded is raised before the old objects go, where Unity raises it after: the music
-        /// object's OnChekYou relies on it to leave the outgoing scene's camera before that goes.</summary>
+        /// sceneUnloaded is raised before the old objects go (Unity raises it after; the game's
+        /// loaders detach the music before they load).</summary>
         public static void Load(int buildIndex)
         {
             if (!builders.TryGetValue(buildIndex, out var build)) { Console.WriteLine($"scene {buildIndex} is not built"); return; }
