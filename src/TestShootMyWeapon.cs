@@ -13,9 +13,11 @@ public class TestShootMyWeapon : MonoBehaviour {
 		
 	}
 	
-	void FixedUpdate () {
+	void Update () {
 		
-        if(Input.GetKeyDown(KeyCode.Space))
+        // Key-down holds for one frame, which a fixed step can miss; at timeScale 0 it stays off,
+        // as in FixedUpdate.
+        if(Time.timeScale > 0 && Input.GetKeyDown(KeyCode.Space))
         {
             // Pressing Space plays the weapon's shot effect toward _aimobj.
             Weapon.ShootEffect(_aimobj.position, this.transform);
