@@ -255,7 +255,7 @@ public class PlayerManager : MonoBehaviour
             updateCoins();
         }
            
-        PlayerPrefs.SetInt("coins", totalCoins);
+        PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins", 500) + score);
         PlayerPrefs.Save();
     }
 

@@ -150,5 +150,7 @@ public class GameplayTests : GameTest
         Assert.Equal(("009", 8), (pm.TotalCoinsText.text, PlayerPrefs.GetInt("coins")));
         Do("wait 0.3");
         Assert.Equal(("011", 11), (pm.TotalCoinsText.text, PlayerPrefs.GetInt("coins")));
+        Do("click PlayerManager.CollectCoin 3", "click PlayerManager.LevelComplete", "wait 1");
+        Assert.Equal(114, PlayerPrefs.GetInt("coins"));
     }
 }
