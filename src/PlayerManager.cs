@@ -180,14 +180,6 @@ public class PlayerManager : MonoBehaviour
                 LevelComplete();
             }
         }
-
-        if (Input.GetKeyDown(KeyCode.T))
-        {
-            if(!isCar)
-                ConvertToCar();
-            else
-                ConvertToCharacter();
-        }
     }
 
     void Update()
@@ -197,6 +189,15 @@ public class PlayerManager : MonoBehaviour
         if(Fly.canfly && !flyBtn.activeSelf)
         {
             StartCoroutine(keepFlyBtnOn());
+        }
+
+        // Checked each frame, not each fixed step, so one press swaps once; not while timeScale is 0.
+        if (Time.timeScale > 0 && Input.GetKeyDown(KeyCode.T))
+        {
+            if(!isCar)
+                ConvertToCar();
+            else
+                ConvertToCharacter();
         }
     }
     IEnumerator keepFlyBtnOn()
