@@ -134,7 +134,7 @@ public class PlayerManager : MonoBehaviour
             lastvalue = UpdateEnemies();
             KillsCounter.text = "Ememies: " + lastvalue + "";
         }
-        StartCoroutine(ShowStartCam(levels[LevelId].GetComponent<LevelProperties>().waitTime));
+        StartCoroutine(ShowStartCam((SelectedMode == 1 ? FreeMode : levels[LevelId]).GetComponent<LevelProperties>().waitTime));
     }
 
     void FixedUpdate()
