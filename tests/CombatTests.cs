@@ -111,7 +111,7 @@ public class CombatTests : GameTest
     }
 
     [Fact]
-    public void RocketPassesThePlayerAndTheTriggersLayerAndExplodesOnAnythingElse()
+    public void RocketPassesThePlayerAndTheTriggersLayerAndExplodesOnAnythingElseOrAtItsAim()
     {
         GameObject ai = null;
         Build(() =>
@@ -126,6 +126,11 @@ public class CombatTests : GameTest
             Body("trigger", 0, 3).layer = LayerMask.NameToLayer("Triggers");
             ai = Body("ai", 0, 5);
             ai.AddComponent<v_AIController>();
+            // A copy homes on a plain point: it aims 1 above and goes off there, 20 steps of 0.6 away.
+            var aimed = Object.Instantiate(r.gameObject, new Vector3(20, 0, 0), Quaternion.identity).GetComponent<HomingRocket>();
+            aimed.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, aimed.rocketVelocity = 30);
+            aimed.rocketTarget = new GameObject("point").transform;
+            aimed.rocketTarget.position = new Vector3(20, -1, 12);
         });
         Do("wait 0.6");
         Assert.Equal(50, Health(ai));
@@ -257,6 +262,9 @@ public class CombatTests : GameTest
         Assert.InRange(shots.Length, 10, 51);
         Assert.All(shots, s => Assert.Same(hero, s.Target));
         Assert.Equal(new[] { false, true }, shots.Select(s => s.transform.position.y > 4).Distinct().OrderBy(b => b));
+        tu.target = null;
+        Do("wait 0.1");
+        Assert.Equal(0, Engine.errors);
     }
 
     [Fact]
