@@ -34,7 +34,7 @@ public class Gun : MonoBehaviour {
 		shooting = true;
 		for (int i = 0; i < ShootingPoint.Length; i++) 
 		{
-			GameObject BulletIns = (GameObject)Instantiate (Bullet, ShootingPoint [i].position + ShootingPoint[i].transform.forward, ShootingPoint [i].rotation);
+			GameObject BulletIns = Instantiate (Bullet, ShootingPoint [i].position + ShootingPoint[i].transform.forward, ShootingPoint [i].rotation);
 			Vector3 dir = DirectionReference [i].position - ShootingPoint [i].position;
 				StartCoroutine (ShootBullet (BulletIns, dir));
 

@@ -43,7 +43,7 @@ public class MissileGun : MonoBehaviour {
 		Debug.Log ("Shooting");
 		for (int i = 0; i < ShootingPoint.Length; i++) 
 		{
-			GameObject RocketIns = (GameObject)Instantiate (Rocket, ShootingPoint [i].position, ShootingPoint [i].rotation);
+			GameObject RocketIns = Instantiate (Rocket, ShootingPoint [i].position, ShootingPoint [i].rotation);
 			// Recomputed for every shooting point; all rockets in one salvo normally get the same
 			// nearest enemy.
 			t = UpdateTarget ();
