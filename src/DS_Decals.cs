@@ -9,7 +9,6 @@ public class DS_Decals : Edelweiss.DecalSystem.Decals
     /// </summary>
     protected override DecalsMeshRenderer AddDecalsMeshRendererComponentToGameObject(GameObject a_GameObject)
     {
-        DecalsMeshRenderer _DecalsMeshRenderer = a_GameObject.AddComponent<DS_DecalsMeshRenderer>();
-        return _DecalsMeshRenderer;
+        return a_GameObject.AddComponent<DS_DecalsMeshRenderer>();
     }
 }

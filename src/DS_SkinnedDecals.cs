@@ -10,7 +10,6 @@ public class DS_SkinnedDecals : Edelweiss.DecalSystem.SkinnedDecals
     /// </summary>
     protected override SkinnedDecalsMeshRenderer AddSkinnedDecalsMeshRendererComponentToGameObject(GameObject a_GameObject)
     {
-        SkinnedDecalsMeshRenderer _SkinnedDecalsMeshRenderer = a_GameObject.AddComponent<DS_SkinnedDecalsMeshRenderer>();
-        return _SkinnedDecalsMeshRenderer;
+        return a_GameObject.AddComponent<DS_SkinnedDecalsMeshRenderer>();
     }
 }

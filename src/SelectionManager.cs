@@ -20,12 +20,10 @@ public class SelectionManager : MonoBehaviour
         // Car 0 is always marked unlocked.
         PlayerPrefs.SetInt("u0",1);
         PlayerPrefs.Save();
-        int v;
-        v=PlayerPrefs.GetInt("lastSelectedCar",0);
 
 
         T_Coins.text=string.Empty+PlayerPrefs.GetInt("coins",500);
-        CarNum=v;
+        CarNum=PlayerPrefs.GetInt("lastSelectedCar",0);
         updateStats();
         
 // Resets every camera to 8 and then raises the selected one, so exactly one is live.

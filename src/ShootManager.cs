@@ -120,7 +120,6 @@ public class ShootManager : MonoBehaviour {
     /// </summary>
     void FindEnemyTarget()
     {
-        Vector3 forward = transform.TransformDirection(Vector3.forward) * 20;
         Debug.DrawRay(pointToRaycast.transform.position, transform.forward * 100, Color.black);
 
         RaycastHit hit;
