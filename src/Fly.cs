@@ -86,7 +86,7 @@ public class Fly : MonoBehaviour {
 
 		// At or above maxHeight the lift is removed so gravity pulls the character back down.
 		if (transform.position.y >= maxHeight) {
-			vertiVec = new Vector3(0.0f,0.0f,0.0f);
+			vertiVec = Vector3.zero;
 		}
 		Vector3 forceVec = Vector3.ClampMagnitude (transform.forward * z, _moveSpeed) + Vector3.ClampMagnitude (vertiVec , 8000);
 		_rb.AddForce(forceVec);

@@ -21,9 +21,9 @@ public class HomingRocket : MonoBehaviour
 		if (rocketTarget != null)
 		{
 			rocketRigidBody.velocity = transform.forward * rocketVelocity;
-			Quaternion _lookRotation = Quaternion.LookRotation (rocketTarget.position + new Vector3 (0, 1, 0) - transform.position);
+			Quaternion _lookRotation = Quaternion.LookRotation (rocketTarget.position + Vector3.up - transform.position);
 			rocketRigidBody.MoveRotation (Quaternion.RotateTowards (transform.rotation, _lookRotation, turn));
-			float distamce = Vector3.Distance (transform.position, rocketTarget.position + new Vector3 (0, 1, 0));
+			float distamce = Vector3.Distance (transform.position, rocketTarget.position + Vector3.up);
 			if (Mathf.Abs (distamce) < 0.1f) { Explode (); }
 		}
 	}

@@ -34,13 +34,13 @@ public class music: MonoBehaviour
         if(cam.gameObject.name!="1")
         {
             gameObject.transform.parent=cam.transform;
-            transform.localPosition=new Vector3(0,0,0);
+            transform.localPosition=Vector3.zero;
             Debug.Log("1");
         }
         else
         {
             Debug.Log("2");
-            gameObject.transform.position=new Vector3(cam.transform.position.x,cam.transform.position.y,cam.transform.position.z);
+            gameObject.transform.position=cam.transform.position;
         }
     }
       /// <summary>
