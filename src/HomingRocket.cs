@@ -23,8 +23,8 @@ public class HomingRocket : MonoBehaviour
 			rocketRigidBody.velocity = transform.forward * rocketVelocity;
 			Quaternion _lookRotation = Quaternion.LookRotation (rocketTarget.position + Vector3.up - transform.position);
 			rocketRigidBody.MoveRotation (Quaternion.RotateTowards (transform.rotation, _lookRotation, turn));
-			float distamce = Vector3.Distance (transform.position, rocketTarget.position + Vector3.up);
-			if (Mathf.Abs (distamce) < 0.1f) { Explode (); }
+			float distance = Vector3.Distance (transform.position, rocketTarget.position + Vector3.up);
+			if (Mathf.Abs (distance) < 0.1f) { Explode (); }
 		}
 	}
 

@@ -127,10 +127,10 @@ public class MissileGun : MonoBehaviour {
 			
 		foreach(var item in h)
 		{
-			float distanceCaluculated = Vector3.Distance (transform.position, item.transform.position);
-			if (distanceCaluculated < distance) {
+			float distanceCalculated = Vector3.Distance (transform.position, item.transform.position);
+			if (distanceCalculated < distance) {
 				//calculating the nearest target
-				distance = distanceCaluculated;
+				distance = distanceCalculated;
 				close = item;
 			}
 		}

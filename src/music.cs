@@ -27,7 +27,7 @@ public class music: MonoBehaviour
     /// On every scene load, it attaches to the new main camera unless that camera is named "1", in
     /// which case it only copies the position.
     /// </summary>
-    void OnChekMe(Scene scene, LoadSceneMode mode)
+    void OnSceneLoaded(Scene scene, LoadSceneMode mode)
     {
         
         GameObject cam=GameObject.FindGameObjectWithTag("MainCamera");
@@ -47,20 +47,20 @@ public class music: MonoBehaviour
       /// Detached on unload so it is not left under an object from the outgoing scene. sceneUnloaded
       /// comes after that scene's objects are gone, so the loaders detach it before they load.
       /// </summary>
-      void OnChekYou(Scene scene)
+      void OnSceneUnloaded(Scene scene)
     {
         
         gameObject.transform.parent=null;
     }
     void OnDisable()
     {
-        SceneManager.sceneLoaded -= OnChekMe;
-        SceneManager.sceneUnloaded -= OnChekYou;
+        SceneManager.sceneLoaded -= OnSceneLoaded;
+        SceneManager.sceneUnloaded -= OnSceneUnloaded;
     }
      void OnEnable()
     {
-        SceneManager.sceneLoaded += OnChekMe;
-        SceneManager.sceneUnloaded += OnChekYou;
+        SceneManager.sceneLoaded += OnSceneLoaded;
+        SceneManager.sceneUnloaded += OnSceneUnloaded;
     }
     void Disco()
     {
