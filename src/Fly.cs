@@ -72,13 +72,12 @@ public class Fly : MonoBehaviour {
 
 	private void OnFly()
 	{
-		// Input axis names are crossed: FlyVertical drives forward speed, FlyHorizontal drives
-		// turning.
-		float moveHorizontal = CrossPlatformInputManager.GetAxis ("FlyVertical");
-		float moveVertical = CrossPlatformInputManager.GetAxis ("FlyHorizontal");
+		// FlyVertical drives forward speed, FlyHorizontal drives turning.
+		float moveVertical = CrossPlatformInputManager.GetAxis ("FlyVertical");
+		float moveHorizontal = CrossPlatformInputManager.GetAxis ("FlyHorizontal");
 
-		float z = moveHorizontal * _moveSpeed;
-		float rot = moveVertical * _rotSpeed;
+		float z = moveVertical * _moveSpeed;
+		float rot = moveHorizontal * _rotSpeed;
 		rot *= Time.deltaTime;
 
 		// 9.81 * mass cancels gravity to hover; moveup or movedown add or remove mass * vSpeed.

@@ -216,11 +216,11 @@ public class PlayerManager : MonoBehaviour
         // The rate box appears on about half of clears, and at most six times in total, because
         // the counter is checked against 5 before it is raised.
         int num = Random.Range(0, 2);
-        int t = PlayerPrefs.GetInt("rate", 0);
-        if (num == 1 &&  t<=5){
+        int rate = PlayerPrefs.GetInt("rate", 0);
+        if (num == 1 &&  rate<=5){
         RateUsBox.SetActive(true);
-            t++;
-            PlayerPrefs.SetInt("rate", t);
+            rate++;
+            PlayerPrefs.SetInt("rate", rate);
             PlayerPrefs.Save();
         }
         if (SelectedMode == 1){

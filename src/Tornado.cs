@@ -134,7 +134,7 @@ public class Tornado : MonoBehaviour
 
     }
 
-    IEnumerator spinAndThrowEnemy(GameObject rb)
+    IEnumerator spinAndThrowEnemy(GameObject enemy)
     {
         // One enemy per tornado: this trigger is turned off here, and the whole tornado is
         // destroyed after the throw.
@@ -143,20 +143,20 @@ public class Tornado : MonoBehaviour
 
         speed = 0.1f;
 
-        rb.gameObject.GetComponent<Animator>().runtimeAnimatorController = fallinganim;
-        rb.gameObject.GetComponent<Invector.v_AIController>().enabled = false;
-        rb.gameObject.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = false;
-        rb.gameObject.GetComponent<Rigidbody>().useGravity = false;
-        rb.gameObject.transform.parent = transform;
+        enemy.gameObject.GetComponent<Animator>().runtimeAnimatorController = fallinganim;
+        enemy.gameObject.GetComponent<Invector.v_AIController>().enabled = false;
+        enemy.gameObject.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = false;
+        enemy.gameObject.GetComponent<Rigidbody>().useGravity = false;
+        enemy.gameObject.transform.parent = transform;
 
-        rb.gameObject.GetComponent<Collider>().enabled = false;
+        enemy.gameObject.GetComponent<Collider>().enabled = false;
 
         // Stays set until the enemy lands, so OnTriggerEnter ignores it until then.
-        rb.gameObject.GetComponent<Enemy>().intornado = true;
+        enemy.gameObject.GetComponent<Enemy>().intornado = true;
 
         int h = Random.Range(0, 10);
 
-        Vector3 p0 = new Vector3(rb.transform.localPosition.x, -10, rb.transform.localPosition.z);
+        Vector3 p0 = new Vector3(enemy.transform.localPosition.x, -10, enemy.transform.localPosition.z);
         Vector3 p2 = new Vector3(Random.Range(0, 5), h, Random.Range(1, 5));
         float t = 0;
 
@@ -165,7 +165,7 @@ public class Tornado : MonoBehaviour
 
             yield return new WaitForFixedUpdate();
 
-            rb.transform.localPosition = Vector3.Lerp(p0, p2, t);
+            enemy.transform.localPosition = Vector3.Lerp(p0, p2, t);
 
             t = t + .01f;
 
@@ -173,27 +173,27 @@ public class Tornado : MonoBehaviour
 
         }
 
-        rb.transform.parent = null;
-        rb.GetComponent<Rigidbody>().useGravity = true;
+        enemy.transform.parent = null;
+        enemy.GetComponent<Rigidbody>().useGravity = true;
 
-        rb.GetComponent<Rigidbody>().AddForce(new Vector3(Random.Range(-4, 4), Random.Range(-3, 3), Random.Range(-4, 4)), ForceMode.Impulse);
+        enemy.GetComponent<Rigidbody>().AddForce(new Vector3(Random.Range(-4, 4), Random.Range(-3, 3), Random.Range(-4, 4)), ForceMode.Impulse);
 
         yield return new WaitForSeconds(0.2f);
 
-        rb.GetComponent<Collider>().enabled = true;
-        rb.GetComponent<Invector.v_AIController>().enabled = true;
-        rb.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = true;
+        enemy.GetComponent<Collider>().enabled = true;
+        enemy.GetComponent<Invector.v_AIController>().enabled = true;
+        enemy.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = true;
 
         hasEnemy = false;
 
         // Gives the thrown enemy time to fall before damage is applied.
         yield return new WaitForSeconds(1.5f);
 
-        DoDamage(rb);
+        DoDamage(enemy);
 
-        rb.GetComponent<Animator>().runtimeAnimatorController = enemyanim;
+        enemy.GetComponent<Animator>().runtimeAnimatorController = enemyanim;
 
-        rb.GetComponent<Enemy>().intornado = false;
+        enemy.GetComponent<Enemy>().intornado = false;
 
         StartCoroutine(DestroyAfterWait());
 
