@@ -504,7 +504,7 @@ public class PlayerManager : MonoBehaviour
     public void ShootMissile()
     {
         if (isCar) {
-            Player_Cars[chrId].GetComponent<ShootManager>().ShootMissile(); ;
+            Player_Cars[chrId].GetComponent<ShootManager>().ShootMissile();
         }
         else {
             Player_Characters[chrId].GetComponent<ShootManager>().ShootMissile();

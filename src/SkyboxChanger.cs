@@ -1,9 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-using UnityEngine;
-using UnityEngine.UI;
-
 public class SkyboxChanger : MonoBehaviour
 {
 	public Material[] Skyboxes;
